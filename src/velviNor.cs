@@ -347,4 +347,55 @@ namespace velviNor
 
     [ComVisible(false)]
     public delegate void IVideoClientEvents_OnWaveRecordedEventHandler([In][MarshalAs(UnmanagedType.Struct)] ref object aData);
+
+    /// <summary>
+    /// The coclass interface that users create with new VideoClient(). It shares the Guid of
+    /// IVideoClient, and CoClass points the runtime at VideoClientClass.
+    /// </summary>
+    [ComImport]
+    [Guid("BFB8586C-0737-4C86-832A-BF5BE9356699")]
+    [CoClass(typeof(VideoClientClass))]
+    public interface VideoClient : IVideoClient, IVideoClientEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// One .NET event per event method. The runtime forwards += and -= to the event provider that
+    /// ComEventInterface names, and ComVisible(false) keeps this interface out of what is exposed
+    /// to COM, as with the delegates.
+    /// </summary>
+    [ComEventInterface(typeof(IVideoClientEvents), typeof(IVideoClientEvents_EventProvider))]
+    [ComVisible(false)]
+    public interface IVideoClientEvents_Event
+    {
+        event IVideoClientEvents_OnActivateEventHandler OnActivate;
+        event IVideoClientEvents_OnSessionOpenEventHandler OnSessionOpen;
+        event IVideoClientEvents_OnSessionClosedEventHandler OnSessionClosed;
+        event IVideoClientEvents_OnSessionRejectedEventHandler OnSessionRejected;
+        event IVideoClientEvents_OnPeerConnectedEventHandler OnPeerConnected;
+        event IVideoClientEvents_OnPeerDisconnectedEventHandler OnPeerDisconnected;
+        event IVideoClientEvents_OnAlertMessageEventHandler OnAlertMessage;
+        event IVideoClientEvents_OnChatMessageEventHandler OnChatMessage;
+        event IVideoClientEvents_OnTalkInvitedEventHandler OnTalkInvited;
+        event IVideoClientEvents_OnTalkBeganEventHandler OnTalkBegan;
+        event IVideoClientEvents_OnTalkRefusedEventHandler OnTalkRefused;
+        event IVideoClientEvents_OnTalkEndedEventHandler OnTalkEnded;
+        event IVideoClientEvents_OnWaveRecordedEventHandler OnWaveRecorded;
+        event IVideoClientEvents_OnWavePlayedEventHandler OnWavePlayed;
+        event IVideoClientEvents_OnStartRecordingEventHandler OnStartRecording;
+        event IVideoClientEvents_OnStopRecordingEventHandler OnStopRecording;
+        event IVideoClientEvents_OnStartEchoEventHandler OnStartEcho;
+        event IVideoClientEvents_OnStopEchoEventHandler OnStopEcho;
+        event IVideoClientEvents_OnOutFileProgressEventHandler OnOutFileProgress;
+        event IVideoClientEvents_OnOutFileDoneEventHandler OnOutFileDone;
+        event IVideoClientEvents_OnInFileRequestedEventHandler OnInFileRequested;
+        event IVideoClientEvents_OnInFileProgressEventHandler OnInFileProgress;
+        event IVideoClientEvents_OnInFileDoneEventHandler OnInFileDone;
+        event IVideoClientEvents_OnErrorEventHandler OnError;
+        event IVideoClientEvents_OnLocalFrameEventHandler OnLocalFrame;
+        event IVideoClientEvents_OnRemoteFrameEventHandler OnRemoteFrame;
+        event IVideoClientEvents_OnTalkJoinedEventHandler OnTalkJoined;
+        event IVideoClientEvents_OnBinaryMessageEventHandler OnBinaryMessage;
+        event IVideoClientEvents_OnTalkFailedEventHandler OnTalkFailed;
+    }
 }
