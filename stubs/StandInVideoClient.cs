@@ -114,13 +114,13 @@ namespace velviNor.Stubs
             conference = joined;
             handle = joined.NextHandle++;
             user = aUsername;
+            joined.Members.Add(this);
             Raise(sink => sink.OnSessionOpen());
-            foreach (StandInVideoClient member in joined.Members)
+            foreach (StandInVideoClient member in joined.Members.Where(other => other != this))
             {
                 member.Raise(sink => sink.OnPeerConnected(handle));
                 Raise(sink => sink.OnPeerConnected(member.handle));
             }
-            joined.Members.Add(this);
             return true;
         }
 

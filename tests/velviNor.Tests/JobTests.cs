@@ -43,6 +43,8 @@ namespace velviNor.Tests
         public void PeersSeeNameAndMonikerAndCanBeDisconnected()
         {
             Member alice = new Member("peers", "alice");
+            string announced = null;
+            alice.Events.OnPeerConnected += handle => announced = alice.Client.GetPeerName(handle);
             Member bob = new Member("peers", "bob");
             bool bobClosed = false;
             int aliceLost = 0;
@@ -51,6 +53,7 @@ namespace velviNor.Tests
 
             Assert.NotEqual(0, alice.Peer);
             Assert.NotEqual(alice.Peer, bob.Peer);
+            Assert.Equal("bob", announced);
             Assert.Equal("bob", alice.Client.GetPeerName(alice.Peer));
             Assert.Equal("alice", bob.Client.GetPeerName(bob.Peer));
             alice.Client.SetMoniker(alice.Peer, 42);
