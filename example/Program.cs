@@ -29,7 +29,7 @@ internal static class Program
         bobEvents.OnTalkInvited += (int handle, ref bool okay) => okay = true;
         bobEvents.OnInFileRequested += (int handle, ref string path, ref bool okay) =>
         {
-            path = Path.Combine(Path.GetTempPath(), path);
+            path = Path.Combine(Path.GetTempPath(), "received-" + path);
             okay = true;
         };
 
