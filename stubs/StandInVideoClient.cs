@@ -124,14 +124,16 @@ namespace velviNor.Stubs
             return true;
         }
 
+        /// <summary>Ends this member's talks, tells the others while it is still known, then drops it.</summary>
         private void Leave()
         {
-            conference.Members.Remove(this);
-            StandInVideoClient[] others = conference.Members.ToArray();
-            conference = null;
-            Raise(sink => sink.OnSessionClosed());
+            EndTalk();
+            StandInVideoClient[] others = conference.Members.Where(other => other != this).ToArray();
             foreach (StandInVideoClient member in others)
                 member.Raise(sink => sink.OnPeerDisconnected(handle));
+            conference.Members.Remove(this);
+            conference = null;
+            Raise(sink => sink.OnSessionClosed());
         }
 
         public bool CloseSession()

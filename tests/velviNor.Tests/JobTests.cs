@@ -48,8 +48,10 @@ namespace velviNor.Tests
             Member bob = new Member("peers", "bob");
             bool bobClosed = false;
             int aliceLost = 0;
+            string departed = null;
             bob.Events.OnSessionClosed += () => bobClosed = true;
             alice.Events.OnPeerDisconnected += handle => aliceLost = handle;
+            alice.Events.OnPeerDisconnected += handle => departed = alice.Client.GetPeerName(handle);
 
             Assert.NotEqual(0, alice.Peer);
             Assert.NotEqual(alice.Peer, bob.Peer);
@@ -62,6 +64,7 @@ namespace velviNor.Tests
             Assert.True(alice.Client.DisconnectPeer(alice.Peer));
             Assert.True(bobClosed);
             Assert.Equal(alice.Peer, aliceLost);
+            Assert.Equal("bob", departed);
         }
 
         [Fact]
@@ -124,6 +127,12 @@ namespace velviNor.Tests
                 "bob wave from " + bob.Peer, "bob frame from " + bob.Peer,
                 "alice ended with " + alice.Peer, "bob ended with " + bob.Peer,
             }, seen);
+
+            // A talk ends when the peer leaves the session.
+            Assert.True(alice.Client.BeginTalk(alice.Peer));
+            Assert.True(bob.Client.CloseSession());
+            Assert.Equal(0, alice.Client.GetTalkerCount());
+            Assert.Equal(0, alice.Client.GetTalkState(alice.Peer));
         }
 
         [Fact]
