@@ -297,22 +297,28 @@ namespace velviNor.Stubs
             Transfer transfer = new Transfer { Source = aFile };
             outgoing[aHandle] = transfer;
             peer.incoming[handle] = transfer;
-            using (FileStream from = File.OpenRead(aFile))
-            using (FileStream to = File.Create(path))
+            try
             {
-                long size = from.Length, count = 0;
-                byte[] buffer = new byte[ChunkSize];
-                int read;
-                while (!transfer.Cancelled && (read = from.Read(buffer, 0, buffer.Length)) > 0)
+                using (FileStream from = File.OpenRead(aFile))
+                using (FileStream to = File.Create(path))
                 {
-                    to.Write(buffer, 0, read);
-                    count += read;
-                    Raise(sink => sink.OnOutFileProgress(aHandle, (int)count, (int)(count >> 32), (int)size, (int)(size >> 32)));
-                    peer.Raise(sink => sink.OnInFileProgress(handle, (int)count, (int)(count >> 32), (int)size, (int)(size >> 32)));
+                    long size = from.Length, count = 0;
+                    byte[] buffer = new byte[ChunkSize];
+                    int read;
+                    while (!transfer.Cancelled && (read = from.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        to.Write(buffer, 0, read);
+                        count += read;
+                        Raise(sink => sink.OnOutFileProgress(aHandle, (int)count, (int)(count >> 32), (int)size, (int)(size >> 32)));
+                        peer.Raise(sink => sink.OnInFileProgress(handle, (int)count, (int)(count >> 32), (int)size, (int)(size >> 32)));
+                    }
                 }
             }
-            outgoing.Remove(aHandle);
-            peer.incoming.Remove(handle);
+            finally
+            {
+                outgoing.Remove(aHandle);
+                peer.incoming.Remove(handle);
+            }
             int code = transfer.Cancelled ? Cancelled : 0;
             if (transfer.Cancelled)
                 File.Delete(path);

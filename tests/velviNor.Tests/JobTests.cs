@@ -185,6 +185,12 @@ namespace velviNor.Tests
             Assert.DoesNotContain("out 0", done);
             Assert.DoesNotContain("in 0", done);
             Assert.False(File.Exists(target));
+
+            // A target that can't be created fails the request and leaves no transfer behind.
+            target = Path.Combine(source + ".missing", "received");
+            cancel = false;
+            Assert.ThrowsAny<System.Exception>(() => alice.Client.RequestOutFile(alice.Peer, source));
+            Assert.Null(alice.Client.GetOutgoingFile(alice.Peer));
             File.Delete(source);
         }
 
